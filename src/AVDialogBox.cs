@@ -10,7 +10,9 @@ public class AVDialogBox : MonoBehaviour {
 
 	public static void CreateYesNoBox(string title, string msg, YesNoDialogFunction func)
 	{
-
+		AVDialogBox box = new GameObject("AVDialogBox").AddComponent<AVDialogBox>();
+		box.m_YesNoFunction = func;
+		AVAndroidInterface.Dialog.ShowYesNo(title, msg, box.gameObject.name, "YesNoCallback");
 	}
 	/// <summary>
 	/// Only the exact string "true" counts as yes. The box then destroys its own GameObject, so it

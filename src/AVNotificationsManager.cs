@@ -41,7 +41,9 @@ public abstract class AVNotificationsManager : MonoBehaviour
 
     public abstract void CancelNotifications();
 
-    public abstract void SetNotification(DateTime when, string title, string contents);
+    public abstract void SetNotification(int id, DateTime when, string title, string contents);
+
+    public virtual bool IsAppInstalled(string androidPackage, string iOSAppId) { return false; }
 
     public virtual void RequestNotificationPermission() {}
 }

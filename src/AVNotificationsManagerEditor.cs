@@ -16,7 +16,7 @@ public class AVNotificationsManagerEditor : AVNotificationsManager
 
     }
 
-    public override void SetNotification(DateTime when, string title, string contents)
+    public override void SetNotification(int id, DateTime when, string title, string contents)
     {
     }
 

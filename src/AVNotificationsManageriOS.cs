@@ -15,7 +15,7 @@ public class AVNotificationsManageriOS : AVNotificationsManager
   {
   }
 
-  public override void SetNotification(DateTime when, string title, string contents)
+  public override void SetNotification(int id, DateTime when, string title, string contents)
   {
   }
 

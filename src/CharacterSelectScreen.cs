@@ -27,9 +27,9 @@ public class CharacterSelectScreen : Menu {
 
 	public Color commonColor, rareColor, exoticColor, epicColor, legendaryColor;
 	private PlayerController.Rarity currentRarity;
-	private Color targetColor, fromColor;
+	public Color targetColor, fromColor;
 	public tk2dSprite background;
-	float colorTime = 0f;
+	public float colorTime = 0f;
 	public tk2dTextMesh ln1, ln2, ln3;
 	public override void MyEnable()
 	{
@@ -70,6 +70,7 @@ public class CharacterSelectScreen : Menu {
 		}
 		// Set directly rather than faded, so the screen opens already in the right colour.
 		background.color = targetColor;
+		MenuManager.Instance.sps.gameObject.SetActive(MenuManager.Instance.sps.StarterDealActive());
 		// currentSlot comes from the last MyUpdate and is null on the first enable.
 		if (currentSlot != null) {
 			if (SaveData.CharacterUnlocked(currentSlot.purchaseId)) {
@@ -141,6 +142,37 @@ public class CharacterSelectScreen : Menu {
 		}
 		// The anchor sits one row past the last used row and bounds scrolling.
 		bottomRightAnchor.transform.localPosition = new Vector3((row + 1) * 3, -5, 0);
+	}
+
+	public string CurrentMonster { get { return currentSlot == null ? null : currentSlot.purchaseId; } }
+
+	public bool ShowLegendaryNotice()
+	{
+		foreach (LanrotiaSpecialCharacterButton b in GetComponentsInChildren<LanrotiaSpecialCharacterButton>(true)) {
+			if (!b.Previewed()) {
+				return true;
+			}
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// Scrolls to the character's slot as a tap does; the second argument, a regular button, is
+	/// always null.
+	/// </summary>
+	public void SetMonster(PlayerController pc, CharacterSelecter button, LanrotiaSpecialCharacterButton special)
+	{
+		foreach (LanrotiaSpecialCharacterButton b in GetComponentsInChildren<LanrotiaSpecialCharacterButton>(true)) {
+			b.SetSelected(b == special);
+		}
+		for (int i = 0; i < characters.Count; i++) {
+			if (characters[i].purchaseId == pc.purchaseReferenceName) {
+				scrolling = true;
+				scrollTime = 0;
+				startPos = characterHolder.transform.localPosition;
+				targetPos = characters[i].transform.localPosition;
+			}
+		}
 	}
 
 	void BackBtn_OnClick ()

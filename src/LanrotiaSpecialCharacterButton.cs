@@ -8,7 +8,7 @@ using TMPro;
 /// </summary>
 public class LanrotiaSpecialCharacterButton : MonoBehaviour {
 
-    public LanrotiaCharacterSelectScreen charScreen;
+    public CharacterSelectScreen charScreen;
     public PlayerController monsterPrefab;
     public Image characterIcon;
     public Image background;

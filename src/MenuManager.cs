@@ -34,7 +34,7 @@ public class MenuManager : MonoBehaviour {
     public HUD hud;
     public GameOver gameOver;
     public StartScreen startScreen;
-    public LanrotiaCharacterSelectScreen characterSelect;
+    public CharacterSelectScreen characterSelect;
     public StarterPackScreen sps;
     public MonthlyEvent monthlyEvent;
     public HatchCharacterPanel hatchCharPanel;
@@ -121,12 +121,14 @@ public class MenuManager : MonoBehaviour {
 
     void SetUpIAPs()
     {
-        PluginInterface.products = new List<PluginInterface.AVIAP>();
+        PluginInterface.products = new List<AVInAppID>();
         foreach (PlayerController mon in gameController.GetCharacterPrefabs())
         {
             PluginInterface.products.Add(mon.IAPDetails);
+            mon.IAPDetails.OnBought = () => ShowBoughtCharacterScreen(mon.purchaseReferenceName);
         }
         PluginInterface.products.Add(sps.IAPDetails);
+        sps.SetUpIAP();
     }
 
     IEnumerator ShowPromo()

@@ -506,7 +506,7 @@ public class MonthlyEvent : Menu
 
         dragonEggWindow.SetActive(true);
         // Every egg is assumed to cost the same, so the first controller's price is shown.
-        dragonEggBuyText.text = "Purchase a Dragon Egg for " + dragonControllers[0].IAPDetails.price;
+        dragonEggBuyText.text = "Purchase a Dragon Egg for " + dragonControllers[0].IAPDetails.Price;
     }
 
     // Close the dragon egg purchase window.
@@ -528,10 +528,10 @@ public class MonthlyEvent : Menu
         () =>
         {
             // Clears earlier delegates so one purchase does not unlock several dragons.
-            dragonControllers[rand].IAPDetails.onPurchase = null; // Remove any added plugin interface delegates.
+            dragonControllers[rand].IAPDetails.OnBought = null; // Remove any added plugin interface delegates.
 
             // Add listener to the providing a dragon if confirmed purchase.
-            dragonControllers[rand].IAPDetails.onPurchase += () =>
+            dragonControllers[rand].IAPDetails.OnBought += () =>
             {
                 // Runs only once the billing plugin confirms the purchase.
                 Debug.Log("MonthlyEvent:: Dragon Egg Purchase delegate: " + dragonUnlockRefNames[rand]);

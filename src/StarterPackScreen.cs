@@ -18,10 +18,10 @@ public class StarterPackScreen : MonoBehaviour
     public string unlockReferenceName;
     public string purchaseReferenceName;
 
-    public PluginInterface.AVIAP IAPDetails;
+    public AVInAppID IAPDetails;
 
     [Header("Other")]
-    [SerializeField] private LanrotiaCharacterSelectScreen charSelect;
+    [SerializeField] private CharacterSelectScreen charSelect;
     [SerializeField] private GameObject[] thingsToDisable;
     [SerializeField] private GameObject[] monsters;
     [SerializeField] private TextMeshProUGUI oldPriceText;
@@ -70,11 +70,11 @@ public class StarterPackScreen : MonoBehaviour
     {
         if (IAPDetails == null)
         {
-            for (int i = 0; i < IAPs.InAppPurchases.Length; i++)
+            for (int i = 0; i < AVAppConstants.InAppPurchases.Length; i++)
             {
-                if (IAPs.InAppPurchases[i].androidSKU.Equals(IAPDetails.androidSKU))
+                if (AVAppConstants.InAppPurchases[i].AndroidID.Equals(IAPDetails.AndroidID))
                 {
-                    IAPDetails = IAPs.InAppPurchases[i];
+                    IAPDetails = AVAppConstants.InAppPurchases[i];
                 }
             }
         }
@@ -85,7 +85,7 @@ public class StarterPackScreen : MonoBehaviour
         {
             // SetUpStartPackIAP gates StarterDealActive, so the offer never shows until a purchase
             // handler is attached.
-            IAPDetails.onPurchase += InAppBoughtFunction;
+            IAPDetails.OnBought += InAppBoughtFunction;
             SetUpStartPackIAP = true;
         }
         else
@@ -156,8 +156,8 @@ public class StarterPackScreen : MonoBehaviour
         }
 
         // Update the prices
-        newPriceText.text = IAPDetails.price;
-        string price = IAPDetails.price;
+        newPriceText.text = IAPDetails.Price;
+        string price = IAPDetails.Price;
         float f = 0.0f;
         // The first character of the price string is taken as the currency symbol, and the rest is
         // parsed as a number. The struck-through old price is ten times the real one: "$4.99"

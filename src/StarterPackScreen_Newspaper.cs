@@ -34,9 +34,9 @@ public class StarterPackScreen_Newspaper : MonoBehaviour
     private void OnEnable()
     {
         // sps.IAPDetails must be non-null by the time this enables, otherwise this throws.
-        newPriceText.text = sps.IAPDetails.price;
+        newPriceText.text = sps.IAPDetails.Price;
 
-        string price = sps.IAPDetails.price;
+        string price = sps.IAPDetails.Price;
         float f = 0.0f;
         // Same price rule as StarterPackScreen: the first character is the symbol, and the old
         // price is shown at ten times the real value.

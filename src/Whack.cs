@@ -47,7 +47,7 @@ public class Whack : MonoBehaviour
 
     public Action Whacked;
     public Action Death;
-    public Action Coin;
+    public Action Coin = () => SaveData.Coins++;
 
     private bool canHit = false;
     private bool playing = false;

@@ -1,0 +1,3 @@
+using System;
+
+public delegate void AVtk2dSpriteButtonOnClickDelegate(AVtk2dSpriteButton sender, EventArgs e);

@@ -1,0 +1,8 @@
+public interface IProjecile
+{
+    float DamageDeals { get; set; }
+    float Speed { get; set; }
+
+    void Fire();
+    void Hit();
+}

@@ -1,0 +1,31 @@
+// Stands in for Unity's UnityEngine.Material: a shader, a main colour and the vector parameters
+// set on it.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Material : Object
+    {
+        public Shader shader;
+        public Color color = Color.white;
+        Dictionary<string, Vector4> vectors = new Dictionary<string, Vector4>();
+
+        public Material(Shader shader)
+        {
+            this.shader = shader;
+        }
+
+        public Material(Material source)
+        {
+            name = source.name;
+            shader = source.shader;
+            color = source.color;
+            vectors = new Dictionary<string, Vector4>(source.vectors);
+        }
+
+        public void SetVector(string name, Vector4 value)
+        {
+            vectors[name] = value;
+        }
+    }
+}

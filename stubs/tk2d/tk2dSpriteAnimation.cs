@@ -1,0 +1,31 @@
+// Stand-in for a 2D Toolkit animation library: the clips an animator plays, by id or name.
+public class tk2dSpriteAnimation
+{
+    public tk2dSpriteAnimationClip[] clips;
+
+    public tk2dSpriteAnimation(params string[] clipNames)
+    {
+        clips = new tk2dSpriteAnimationClip[clipNames.Length];
+        for (int i = 0; i < clipNames.Length; i++)
+        {
+            clips[i] = new tk2dSpriteAnimationClip { name = clipNames[i] };
+        }
+    }
+
+    // null when the id is out of range.
+    public tk2dSpriteAnimationClip GetClipById(int id)
+    {
+        if (id < 0 || id >= clips.Length) return null;
+        return clips[id];
+    }
+
+    // null when there is no clip of that name.
+    public tk2dSpriteAnimationClip GetClipByName(string name)
+    {
+        foreach (tk2dSpriteAnimationClip clip in clips)
+        {
+            if (clip.name == name) return clip;
+        }
+        return null;
+    }
+}
