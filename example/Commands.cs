@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
@@ -73,7 +72,7 @@ public static class Commands
         object[] args = ps.Select(p => (object)Type.Missing).ToArray();
         if (parts.Length > 1 && ps.Length > 0)
         {
-            args[0] = TypeDescriptor.GetConverter(ps[0].ParameterType).ConvertFromInvariantString(parts[1]);
+            args[0] = System.ComponentModel.TypeDescriptor.GetConverter(ps[0].ParameterType).ConvertFromInvariantString(parts[1]);
         }
         try
         {

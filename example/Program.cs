@@ -5,7 +5,7 @@ using UnityEngine;
 /// Loads the Main scene, then runs one command per input line until the game asks to quit or the
 /// input ends.
 /// </summary>
-public static class Program
+static class Program
 {
     public static void Main()
     {

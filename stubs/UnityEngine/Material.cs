@@ -15,14 +15,6 @@ namespace UnityEngine
             this.shader = shader;
         }
 
-        public Material(Material source)
-        {
-            name = source.name;
-            shader = source.shader;
-            color = source.color;
-            vectors = new Dictionary<string, Vector4>(source.vectors);
-        }
-
         public void SetVector(string name, Vector4 value)
         {
             vectors[name] = value;

@@ -7,9 +7,7 @@ namespace UnityEngine
     public enum ParticleSystemStopAction
     {
         None = 0,
-        Disable = 1,
-        Destroy = 2,
-        Callback = 3
+        Destroy = 2
     }
 
     public class ParticleSystem : Component
@@ -42,8 +40,6 @@ namespace UnityEngine
         }
 
         public MainModule main { get { return new MainModule(this); } }
-
-        public bool isPlaying { get { return playing; } }
 
         public bool IsAlive()
         {

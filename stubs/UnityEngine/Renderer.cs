@@ -8,10 +8,6 @@ namespace UnityEngine
         bool boundsSet;
         Bounds setBounds;
 
-        public bool enabled { get; set; } = true;
-        public Material material { get; set; }
-        public Material sharedMaterial { get { return material; } set { material = value; } }
-
         public Bounds bounds
         {
             get { return boundsSet ? setBounds : Bounds.Under(transform, Vector3.zero, Vector3.one); }
