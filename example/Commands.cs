@@ -24,6 +24,7 @@ public static class Commands
             case "pause": Host.ApplicationPause(true); break;
             case "resume": Host.ApplicationPause(false); break;
             case "answer": AVAndroidInterface.Dialog.Answer(arg); break;
+            case "install": AVAndroidInterface.InstalledApps.Add(arg); break;
             case "scene":
                 if (arg == "BankSmash") Scenes.BuildBankSmash();
                 else if (arg == "WhackAWorm") Scenes.BuildWhackAWorm();
@@ -85,20 +86,21 @@ public static class Commands
     }
 
     /// <summary>
-    /// A touch at the screen point of the named active object, as seen by the first active camera
-    /// that has it in view; then the frame runs.
+    /// A touch at the screen point of an active object of that name, as seen by the first active
+    /// camera that has it in view; then the frame runs.
     /// </summary>
     static void Tap(string name)
     {
-        GameObject go = GameObject.Find(name);
-        if (go == null)
+        Transform[] gos = UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.name == name).ToArray();
+        if (gos.Length == 0)
         {
             Console.WriteLine("no active " + name);
             return;
         }
+        foreach (Transform go in gos)
         foreach (Camera cam in Camera.allCameras)
         {
-            Vector3 v = cam.WorldToViewportPoint(go.transform.position);
+            Vector3 v = cam.WorldToViewportPoint(go.position);
             if (v.z > 0 && v.x >= 0 && v.x <= 1 && v.y >= 0 && v.y <= 1)
             {
                 Host.Touch(new Vector2(v.x * UnityEngine.Screen.width, v.y * UnityEngine.Screen.height));

@@ -6,6 +6,17 @@ using UnityEngine;
 /// </summary>
 public class AVAchievementManager : Singleton<AVAchievementManager>
 {
+    /// <summary>
+    /// Signs in to the game services as the game starts.
+    /// </summary>
+    void Start()
+    {
+        if (!AVGameServices.Instance.IsSignedIn())
+        {
+            AVGameServices.Instance.SignIn();
+        }
+    }
+
     public void AddProgressToAchievements(AVAchievementID.AchievementType type, float amount)
     {
         foreach (AVAchievementID achievement in AVAppConstants.AchievementsArray)

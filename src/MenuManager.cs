@@ -306,9 +306,10 @@ public class MenuManager : MonoBehaviour {
     {
 
 
-        // Ignored on settings, during play, or when this screen is already open. On the start
-        // screen it runs only when overrideScreen is set, which queued calls always set.
-        if (currentMenu != settingsScreen && currentMenu != hud && currentMenu != boughtCharacterScreen && (currentMenu != startScreen || overrideScreen))
+        // Ignored during play, or when this screen is already open. On the start screen it runs
+        // only when overrideScreen is set, which queued calls always set. It opens over settings,
+        // where restored purchases arrive.
+        if (currentMenu != hud && currentMenu != boughtCharacterScreen && (currentMenu != startScreen || overrideScreen))
         {
             currentMenu.MyDisable();
 

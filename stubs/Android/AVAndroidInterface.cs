@@ -50,6 +50,7 @@ public static class AVAndroidInterface
         public static void SignIn()
         {
             signedIn = true;
+            Debug.Log("GameServices.SignIn");
         }
 
         public static void SignOut()
@@ -65,6 +66,7 @@ public static class AVAndroidInterface
         public static void UnlockAchievement(string id)
         {
             Unlocked.Add(id);
+            Debug.Log("GameServices.UnlockAchievement " + id);
         }
 
         // Adds up the increments of each achievement.

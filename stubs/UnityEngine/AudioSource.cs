@@ -1,4 +1,5 @@
-// Stands in for Unity's UnityEngine.AudioSource: keeps its settings; no sound is made.
+// Stands in for Unity's UnityEngine.AudioSource: keeps its settings and the clip last played; no
+// sound is made.
 namespace UnityEngine
 {
     public class AudioSource : Behaviour
@@ -7,12 +8,17 @@ namespace UnityEngine
         public float volume = 1f;
         public bool loop;
 
+        // Host: the clip last played, for tests (a test may clear it).
+        public AudioClip lastPlayed;
+
         public void Play()
         {
+            lastPlayed = clip;
         }
 
         public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
         {
+            lastPlayed = clip;
         }
     }
 }

@@ -19,5 +19,12 @@ namespace UnityEngine
         {
             vectors[name] = value;
         }
+
+        public Vector4 GetVector(string name)
+        {
+            Vector4 v;
+            vectors.TryGetValue(name, out v);
+            return v;
+        }
     }
 }
