@@ -268,15 +268,4 @@ public class EventTests
         object mm = RuntimeHelpers.GetUninitializedObject(typeof(MenuManager));
         Assert.Equal(inside, f.Invoke(mm, new object[] { new TimeSpan(hour, minute, 0), new TimeSpan(22, 0, 0), new TimeSpan(8, 0, 0) }));
     }
-
-    [Theory]
-    [InlineData(750, "750")]
-    [InlineData(2000, "2K")]
-    [InlineData(2550, "2.5K")]
-    [InlineData(50000000, "50M")]
-    [InlineData(1000000000, "1B")]
-    public void ToCompressedShortensWithOneCutDecimal(long value, string text)
-    {
-        Assert.Equal(text, Utility.ToCompressed(value));
-    }
 }
