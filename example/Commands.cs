@@ -38,6 +38,7 @@ public static class Commands
     /// <summary>
     /// "Type.Method [arg]" on the active component of that type; where no type has that name, the
     /// first component with that method on the active object of that name (e.g. playBtn.SimulateClick).
+    /// Only presses: a store callback or a method taking an id is refused.
     /// </summary>
     static void Click(string arg)
     {
@@ -64,7 +65,9 @@ public static class Commands
         MethodInfo m = c.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
             .Where(x => x.Name == methodName && x.GetParameters().Count(p => !p.IsOptional) <= (parts.Length > 1 ? 1 : 0))
             .OrderByDescending(x => x.GetParameters().Length > 0 == parts.Length > 1).FirstOrDefault();
-        if (m == null)
+        // The store's answers come from the device alone, and no button hands in a character's or
+        // product's id: neither is a press.
+        if (m == null || c is AVInAppUnity || m.GetParameters().Any(p => p.ParameterType == typeof(string)))
         {
             Console.WriteLine("no method " + parts[0]);
             return;

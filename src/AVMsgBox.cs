@@ -1,13 +1,8 @@
-using UnityEngine;
-
 /// <summary>
-/// The device's native message box. An OK box with a handler gets a receiver object that answers
-/// once and destroys itself; YES_NO goes through AVDialogBox.
+/// The device's native message box; YES_NO goes through AVDialogBox.
 /// </summary>
-public class AVMsgBox : MonoBehaviour
+public static class AVMsgBox
 {
-	AVMsgBoxHandler m_Handler;
-
 	public static void Show(string title, string msg, AVMsgBoxType type = AVMsgBoxType.OK, AVMsgBoxHandler handler = null)
 	{
 		if (type == AVMsgBoxType.YES_NO)
@@ -20,20 +15,7 @@ public class AVMsgBox : MonoBehaviour
 			return;
 		}
 
-		string receiver = null;
-		if (handler != null)
-		{
-			AVMsgBox box = new GameObject("AVMsgBox").AddComponent<AVMsgBox>();
-			box.m_Handler = handler;
-			receiver = box.gameObject.name;
-		}
-		AVAndroidInterface.Dialog.ShowMessage(title, msg, receiver, "OKCallback");
-	}
-
-	public void OKCallback(string msg)
-	{
-		m_Handler(AVMsgBoxResponse.AV_MSG_BOX_RESPONSE_OK);
-		Destroy(this.gameObject);
+		AVAndroidInterface.Dialog.ShowMessage(title, msg, null, null);
 	}
 }
 

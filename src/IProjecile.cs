@@ -1,8 +1,3 @@
 public interface IProjecile
 {
-    float DamageDeals { get; set; }
-    float Speed { get; set; }
-
-    void Fire();
-    void Hit();
 }

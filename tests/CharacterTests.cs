@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -8,7 +9,7 @@ public class CharacterTests
 {
     const string Egg = "click BoughtCharacterUnlockScreen.TouchArea_OnClick";
     const string Play = "click BoughtCharacterUnlockScreen.PlayBtn_OnClick";
-    static readonly string[] Pack = { "smashycitylizardred", "smashycitybigfoot", "smashycityfrankenstein" };
+    static readonly string[] Pack = { Game.Id("lizardred"), Game.Id("bigfoot"), Game.Id("frankenstein") };
 
     /// <summary>The title of a played save where the given characters are unlocked.</summary>
     static MenuManager Title(params string[] unlocked)
@@ -22,7 +23,7 @@ public class CharacterTests
     static string[] AllBut(params string[] locked)
     {
         return AVAppConstants.InAppPurchases.Select(i => i.Name)
-            .Concat(new[] { "knight", "mimic", "death", "skelaton", "jawz", "gran" }.Select(n => "smashycity" + n))
+            .Concat(new[] { "knight", "mimic", "death", "skelaton", "jawz", "gran" })
             .Except(locked).ToArray();
     }
 
@@ -36,26 +37,38 @@ public class CharacterTests
         return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
     }
 
+    /// <summary>The device, noting each app the game asks about.</summary>
+    class AskingDevice : AVNotificationsManagerAndroid
+    {
+        public List<string> asked = new List<string>();
+
+        public override bool IsAppInstalled(string androidPackage, string iOSAppId)
+        {
+            asked.Add(androidPackage);
+            return base.IsAppInstalled(androidPackage, iOSAppId);
+        }
+    }
+
     [Fact]
     public void SelectShowsTheNearestSlotAndPlaysIt()
     {
         Game.Reset();
-        MenuManager m = Title("smashycitylizardgreen");
+        MenuManager m = Title(Game.Id("lizardgreen"));
         CharacterSelectScreen cs = m.characterSelect;
         Assert.True(m.startScreen.characterNotice.gameObject.activeSelf);
-        string s = Game.Do("click StartScreen.CharacterBtn_OnClick", "wait 1", "tap smashycitygolem(Clone)", "wait 1", "screen");
+        string s = Game.Do("click StartScreen.CharacterBtn_OnClick", "wait 1", "tap " + Game.Id("golem") + "(Clone)", "wait 1", "screen");
         Assert.Contains("characterNameTxt: Sylvester the Golem", s);
         Assert.Contains("rarityTxt: Common", s);
         Assert.Contains("buyTxt: $0.99", s);
         Assert.False(cs.playBtn.gameObject.activeSelf);
         Assert.Equal(cs.commonColor, cs.background.color);
 
-        s = Game.Do("tap smashycitylizardgreen(Clone)", "wait 1", "screen");
+        s = Game.Do("tap " + Game.Id("lizardgreen") + "(Clone)", "wait 1", "screen");
         Assert.Contains("characterNameTxt: Claire the Lizard", s);
         Assert.DoesNotContain("buyTxt", s);
         Game.Do("click playBtn.SimulateClick", "wait 1");
         Assert.Equal("StartScreen", Game.CurrentMenu(m));
-        Assert.Equal("smashycitylizardgreen", Player(m));
+        Assert.Equal(Game.Id("lizardgreen"), Player(m));
 
         s = Game.Do("click StartScreen.CharacterBtn_OnClick", "wait 1", "click LanrotiaSpecialCharacterButton.MyClick", "wait 1", "screen");
         Assert.Contains("characterNameTxt: The Knight", s);
@@ -75,24 +88,24 @@ public class CharacterTests
     {
         Game.Reset();
         MenuManager m = Title();
-        string s = Game.Do("click StartScreen.CharacterBtn_OnClick", "wait 1", "tap smashycitygolem(Clone)", "wait 1", "click buyBtn.SimulateClick", "wait 1");
+        string s = Game.Do("click StartScreen.CharacterBtn_OnClick", "wait 1", "tap " + Game.Id("golem") + "(Clone)", "wait 1", "click buyBtn.SimulateClick", "wait 1");
         Assert.Contains("Purchase failed: unpaid", s);
         Assert.Equal("CharacterSelectScreen", Game.CurrentMenu(m));
-        Assert.False(SaveData.CharacterUnlocked("smashycitygolem"));
+        Assert.False(SaveData.CharacterUnlocked(Game.Id("golem")));
 
         AVAndroidInterface.Billing.AnswerPaid = true;
         Game.Do("click buyBtn.SimulateClick");
         Assert.Equal("BoughtCharacterUnlockScreen", Game.CurrentMenu(m));
-        Assert.False(SaveData.CharacterUnlocked("smashycitygolem"));
+        Assert.False(SaveData.CharacterUnlocked(Game.Id("golem")));
         s = Game.Do(Egg, "wait 1", "screen");
-        Assert.Contains("Analytics event: Characters, Character Unlocked, smashycitygolem", s);
+        Assert.Contains("Analytics event: Characters, Character Unlocked, " + Game.Id("golem"), s);
         Assert.Contains("tapToHatchText: Sylvester the Golem", s);
         Assert.Equal(2, SaveData.CharactersUnlocked);
         Assert.Equal(1f, PlayerPrefs.GetFloat("Achievement 4 characters"));
-        Assert.Equal("smashycitygolem", SaveData.CurrentCharacter);
+        Assert.Equal(Game.Id("golem"), SaveData.CurrentCharacter);
         Game.Do(Play, "wait 1");
         Assert.Equal("StartScreen", Game.CurrentMenu(m));
-        Assert.Equal("smashycitygolem", Player(m));
+        Assert.Equal(Game.Id("golem"), Player(m));
         Assert.DoesNotContain("Exception", Game.Log);
     }
 
@@ -105,13 +118,13 @@ public class CharacterTests
         Assert.Equal("SettingsScreen", Game.CurrentMenu(m));
 
         // Paid on an earlier install.
-        AVAndroidInterface.Billing.Paid.Add(m.gameController.GetCharacterPrefabForId("smashycityknight").IAPDetails.AndroidID);
+        AVAndroidInterface.Billing.Paid.Add(m.gameController.GetCharacterPrefabForId("knight").IAPDetails.AndroidID);
         Game.Do("click SettingsScreen.RestoreBtn_OnClick");
         Assert.Equal("BoughtCharacterUnlockScreen", Game.CurrentMenu(m));
         Game.Do(Egg, "wait 1", Play, "wait 1");
-        Assert.True(SaveData.CharacterUnlocked("smashycityknight"));
+        Assert.True(SaveData.CharacterUnlocked("knight"));
         Assert.Equal("StartScreen", Game.CurrentMenu(m));
-        Assert.Equal("smashycityknight", Player(m));
+        Assert.Equal("knight", Player(m));
         Assert.DoesNotContain("Exception", Game.Log);
     }
 
@@ -124,13 +137,13 @@ public class CharacterTests
         SaveData.MonthlyEventScore = 600000000;
         SaveData.MonthlyEventRewardsCollected_SET(0, true);
         SaveData.MonthlyEventRewardsCollected_SET(1, true);
-        MenuManager m = Title(AllBut("smashycityshark"));
+        MenuManager m = Title(AllBut(Game.Id("shark")));
         Game.Do("click StartScreen.GoToEvents", "wait 1", "click MonthlyEvent.CollectUnclaimedRewards_OnClick", "wait 1");
         Assert.Equal("MonthlyEvent", Game.CurrentMenu(m));
         Assert.True(m.hatchCharPanel.gameObject.activeSelf);
         string s = Game.Do(Egg, "wait 1", "screen");
         Assert.Contains("tapToHatchText: Shark", s);
-        Assert.True(SaveData.CharacterUnlocked("smashycityshark"));
+        Assert.True(SaveData.CharacterUnlocked(Game.Id("shark")));
         Game.Do("click HatchCharacterPanel.Close");
         Assert.False(m.hatchCharPanel.gameObject.activeSelf);
         Assert.Empty(m.GiftBoxMenuList);
@@ -145,11 +158,11 @@ public class CharacterTests
         MenuManager m = Title();
         Assert.True(m.startScreen.tryBtn.activeSelf);
         Game.Do("click StartScreen.TryBtnPressed", "wait 1", "click TryCharacterPanel.Try1_OnClick", "wait 1");
-        Assert.Equal("smashycitydeath", GameData.TrialCharacter);
+        Assert.Equal("death", GameData.TrialCharacter);
         for (int run = 0; run < 3; run++)
         {
             Assert.True(GameData.InTrial);
-            Assert.Equal("smashycitydeath", Player(m));
+            Assert.Equal("death", Player(m));
             Game.Do("click StartScreen.StartGame", "wait 1", "click MenuManager.ShowGameOverMenu", "click GameOver.PlayBtn_OnClick", "wait 1");
         }
         Assert.False(GameData.InTrial);
@@ -214,12 +227,17 @@ public class CharacterTests
     [Fact]
     public void CrossPromotionThenWhatsNew()
     {
+        // A first start tells which apps the title asks about: the first app, then the second.
         Game.Reset();
-        AVAndroidInterface.InstalledApps.Add("com.torriro.smashymon");
-        AVAndroidInterface.InstalledApps.Add("com.torriro.angrygranupupjump");
+        AskingDevice device = new GameObject().AddComponent<AskingDevice>();
+        AVNotificationsManager.m_Instance = device;
+        Title();
+        Game.Reset();
+        AVAndroidInterface.InstalledApps.Add(device.asked[0]);
+        AVAndroidInterface.InstalledApps.Add(device.asked[1]);
         MenuManager m = Title();
         GameObject whatsNew = (GameObject)Field(m.startScreen, "WhatsNewPopup");
-        foreach (string id in new[] { "smashycityjawz", "smashycitygran" })
+        foreach (string id in new[] { "jawz", "gran" })
         {
             Assert.Equal("BoughtCharacterUnlockScreen", Game.CurrentMenu(m));
             Game.Do(Egg, "wait 1");
@@ -241,7 +259,7 @@ public class CharacterTests
     {
         Game.Reset();
         MenuManager m = Title();
-        m.ShowBoughtCharacterScreen("smashycityknight");
+        m.ShowBoughtCharacterScreen("knight");
         m.ShowHatchCharacterScreen(false);
         Assert.Equal("BoughtCharacterUnlockScreen", Game.CurrentMenu(m));
         Assert.False(m.hatchCharPanel.gameObject.activeSelf);
@@ -254,16 +272,16 @@ public class CharacterTests
     }
 
     [Theory]
-    [InlineData(0, 0, "smashycitydeath", "smashycityskelaton")]
-    [InlineData(5, 0, "smashycityknight", "smashycitymimic")]
+    [InlineData(0, 0, "death", "skelaton")]
+    [InlineData(5, 0, "knight", "mimic")]
     public void TrialCandidates(int bestPumpkin, int bestFantasy, string first, string second)
     {
         Game.Reset();
         SaveData.BestPumpkinScore = bestPumpkin;
         SaveData.BestMedievalScore = bestFantasy;
-        MenuManager m = Title(AllBut(first, second, "smashycityshark"));
+        MenuManager m = Title(AllBut(first, second, Game.Id("shark")));
         Game.Do("click StartScreen.TryBtnPressed");
-        Assert.Equal(new[] { first, second, "smashycityshark" }, (string[])Field(m.startScreen.tryPanel, "characterIds"));
+        Assert.Equal(new[] { first, second, Game.Id("shark") }, (string[])Field(m.startScreen.tryPanel, "characterIds"));
     }
 
     [Theory]
@@ -307,7 +325,7 @@ public class CharacterTests
         MenuManager m = Game.StartMain();
         Assert.True(SaveData.CharacterUnlocked("unlockeddefault"));
         Assert.Equal("unlockeddefault", Player(m));
-        SaveData.UnlockCharacter("smashycityshark");
+        SaveData.UnlockCharacter(Game.Id("shark"));
         Assert.Equal(2, SaveData.CharactersUnlocked);
     }
 }

@@ -136,7 +136,7 @@ public class EventTests
     {
         Game.Reset();
         foreach (string colour in new[] { "red", "green", "blue", "gold" })
-            PlayerPrefs.SetInt("CharacterUnlockedsmashycitydragon" + colour, 1);
+            PlayerPrefs.SetInt("CharacterUnlockeddragon" + colour, 1);
         SaveData.DragonUnlockTokens = 1;
         MenuManager m = Running(1, 0);
         Game.Do("click StartScreen.GoToEvents");

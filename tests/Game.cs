@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -56,6 +57,12 @@ public static class Game
     }
 
     public static string Log { get { return log.ToString(); } }
+
+    /// <summary>The full id of the in-app character whose id ends with the given part.</summary>
+    public static string Id(string part)
+    {
+        return AVAppConstants.InAppPurchases.Select(i => i.Name).First(n => n.EndsWith(part));
+    }
 
     public static string CurrentMenu(MenuManager m)
     {

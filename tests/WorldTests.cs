@@ -29,7 +29,7 @@ public class WorldTests
         Host.Step();
         Assert.Equal(35, gc.cityWorld.tiles.Count);
 
-        SaveData.CurrentCharacter = "smashycityknight";
+        SaveData.CurrentCharacter = "knight";
         Game.Do("click MenuManager.ReturnToTitle", "click StartScreen.StartGame");
         Assert.False(gc.cityWorld.gameObject.activeSelf);
         Assert.Equal(25, gc.fantasyWorld.tiles.Count);
@@ -47,7 +47,7 @@ public class WorldTests
         Transform car = vm.transform.Cast<Transform>().First(t => t.name == "car(Clone)");
         Game.Do("click MenuManager.RestartGame", "wait 0.1");
         Assert.True(car == null && Count(vm, "car") == 8);
-        gc.GetCharacterPrefabForId("smashycityknight").CanSpawnPumpkins = true;
+        gc.GetCharacterPrefabForId("knight").CanSpawnPumpkins = true;
         Game.Do("click MenuManager.RestartGame", "wait 0.1");
         Assert.Equal(0, Count(vm, "car") + Count(vm, "police"));
         Assert.Equal(8, Count(vm, "pumpkin"));

@@ -96,11 +96,6 @@ namespace UnityEngine
             for (int i = 0; i < m_Transform.childCount; i++) m_Transform.GetChild(i).gameObject.MoveToScene(scene);
         }
 
-        public bool CompareTag(string tag)
-        {
-            return this.tag == tag;
-        }
-
         public static GameObject Find(string name)
         {
             foreach (GameObject go in Host.AllGameObjects())

@@ -44,8 +44,6 @@ namespace UnityEngine
             Time.s_DeltaTime = FrameTime;
             Time.s_FrameCount = 0;
             Input.Reset();
-            Screen.s_Width = 1280;
-            Screen.s_Height = 720;
             Application.targetFrameRate = -1;
             QuitRequested = false;
         }
@@ -153,12 +151,6 @@ namespace UnityEngine
                 MonoBehaviour mb = c as MonoBehaviour;
                 if (mb != null && !mb.m_Destroyed && mb.gameObject.IsLive) mb.SendPause(paused);
             }
-        }
-
-        public static void SetScreen(int width, int height)
-        {
-            Screen.s_Width = width;
-            Screen.s_Height = height;
         }
 
         internal static SceneState CreationScene

@@ -1,5 +1,5 @@
 // Stands in for UnityEngine.Input (with KeyCode, Touch, TouchPhase): the keys and touches the
-// host set for the current frame; a touch also reads as the left mouse button.
+// host set for the current frame.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -7,10 +7,7 @@ namespace UnityEngine
     public enum KeyCode
     {
         None = 0,
-        Backspace = 8,
-        Return = 13,
         Escape = 27,
-        Space = 32,
     }
 
     public enum TouchPhase
@@ -24,7 +21,6 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
         public TouchPhase phase { get; set; }
     }
@@ -35,14 +31,8 @@ namespace UnityEngine
         internal static readonly List<Vector2> s_NextTouches = new List<Vector2>();
         static readonly List<KeyCode> s_Keys = new List<KeyCode>();
         static Touch[] s_Touches = new Touch[0];
-        static Vector3 s_MousePosition;
 
         public static bool GetKeyDown(KeyCode key)
-        {
-            return s_Keys.Contains(key);
-        }
-
-        public static bool GetKey(KeyCode key)
         {
             return s_Keys.Contains(key);
         }
@@ -56,18 +46,6 @@ namespace UnityEngine
             return s_Touches[index];
         }
 
-        public static Vector3 mousePosition { get { return s_MousePosition; } }
-
-        public static bool GetMouseButtonDown(int button)
-        {
-            return button == 0 && s_Touches.Length > 0;
-        }
-
-        public static bool GetMouseButton(int button)
-        {
-            return button == 0 && s_Touches.Length > 0;
-        }
-
         internal static void BeginFrame()
         {
             s_Keys.AddRange(s_NextKeys);
@@ -75,8 +53,7 @@ namespace UnityEngine
             s_Touches = new Touch[s_NextTouches.Count];
             for (int i = 0; i < s_Touches.Length; i++)
             {
-                s_Touches[i] = new Touch { fingerId = i, position = s_NextTouches[i], phase = TouchPhase.Began };
-                s_MousePosition = new Vector3(s_NextTouches[i].x, s_NextTouches[i].y, 0f);
+                s_Touches[i] = new Touch { position = s_NextTouches[i], phase = TouchPhase.Began };
             }
             s_NextTouches.Clear();
         }
@@ -92,7 +69,6 @@ namespace UnityEngine
             s_NextKeys.Clear();
             s_NextTouches.Clear();
             EndFrame();
-            s_MousePosition = Vector3.zero;
         }
     }
 }

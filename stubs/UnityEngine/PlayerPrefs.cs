@@ -53,18 +53,6 @@ namespace UnityEngine
             Set(key, value ?? "");
         }
 
-        public static bool HasKey(string key)
-        {
-            return Get(key) != null;
-        }
-
-        public static void DeleteKey(string key)
-        {
-            Load();
-            s_Values.Remove(key);
-            Save();
-        }
-
         public static void DeleteAll()
         {
             Load();

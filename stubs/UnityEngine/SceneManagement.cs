@@ -40,11 +40,6 @@ namespace UnityEngine.SceneManagement
 
     public static class SceneManager
     {
-        public static Scene GetActiveScene()
-        {
-            return new Scene(Host.s_ActiveScene);
-        }
-
         public static Scene GetSceneByName(string name)
         {
             for (int i = Host.s_Scenes.Count - 1; i >= 0; i--)

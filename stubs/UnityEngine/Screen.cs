@@ -1,13 +1,10 @@
-// Stands in for UnityEngine.Screen: a fixed screen size the host may set (Host.SetScreen).
+// Stands in for UnityEngine.Screen: a fixed screen size of 1280 x 720.
 namespace UnityEngine
 {
     public static class Screen
     {
-        internal static int s_Width = 1280;
-        internal static int s_Height = 720;
+        public static int width { get { return 1280; } }
 
-        public static int width { get { return s_Width; } }
-
-        public static int height { get { return s_Height; } }
+        public static int height { get { return 720; } }
     }
 }

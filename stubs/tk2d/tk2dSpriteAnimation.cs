@@ -1,4 +1,4 @@
-// Stand-in for a 2D Toolkit animation library: the clips an animator plays, by id or name.
+// Stand-in for a 2D Toolkit animation library: the clips an animator plays, by id.
 public class tk2dSpriteAnimation
 {
     public tk2dSpriteAnimationClip[] clips;
@@ -17,15 +17,5 @@ public class tk2dSpriteAnimation
     {
         if (id < 0 || id >= clips.Length) return null;
         return clips[id];
-    }
-
-    // null when there is no clip of that name.
-    public tk2dSpriteAnimationClip GetClipByName(string name)
-    {
-        foreach (tk2dSpriteAnimationClip clip in clips)
-        {
-            if (clip.name == name) return clip;
-        }
-        return null;
     }
 }

@@ -6,7 +6,6 @@ public class tk2dSpriteAnimator : MonoBehaviour
     public tk2dSpriteAnimation Library;
 
     public tk2dSpriteAnimationClip CurrentClip { get; private set; }
-    public bool Playing { get; private set; }
 
     public tk2dSpriteAnimationClip GetClipById(int id)
     {
@@ -16,21 +15,5 @@ public class tk2dSpriteAnimator : MonoBehaviour
     public void Play(tk2dSpriteAnimationClip clip)
     {
         CurrentClip = clip;
-        Playing = clip != null;
-    }
-
-    public void Play(string name)
-    {
-        Play(Library.GetClipByName(name));
-    }
-
-    public bool IsPlaying(string name)
-    {
-        return Playing && CurrentClip.name == name;
-    }
-
-    public void Stop()
-    {
-        Playing = false;
     }
 }
