@@ -600,8 +600,7 @@ public class MenuManager : MonoBehaviour {
 
         currentMenu = pauseScreen;
 
-        // The HUD's MyEnable runs here, while currentMenu is the pause screen.
-        hud.MyEnable();
+        currentMenu.MyEnable();
         if (currentMenu.Panel == null)
             currentMenu.gameObject.SetActive(true);
     }

@@ -130,7 +130,7 @@ public class MenuTests
         {
             foreach (string resume in new[] { "key Escape", "click PauseScreen.ResumeBtn_OnClick" })
             {
-                Game.Do(pause);
+                Assert.Contains("Analytics page: Pause Screen", Game.Do(pause));
                 Assert.Equal("PauseScreen", Game.CurrentMenu(m));
                 Assert.True(GameData.IsPaused);
                 Assert.All(GameAnimators(m), a => Assert.False(a.enabled));
@@ -236,6 +236,9 @@ public class MenuTests
         AudioListener.volume = 1f;
         Application.targetFrameRate = -1;
         m = Game.StartMain();
+        Assert.Equal(0f, AudioListener.volume);
+        Assert.Equal(LightShadows.None, m.settingsScreen.gameLight.shadows);
+        Assert.Equal(30, Application.targetFrameRate);
         Game.Do("click StartScreen.SettingsBtn_OnClick", "wait 0.1");
         s = m.settingsScreen;
         Assert.Equal(0f, AudioListener.volume);
