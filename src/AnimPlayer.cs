@@ -13,7 +13,7 @@ public class AnimPlayer : MonoBehaviour
     {
         var animator = GetComponent<Animator>();
 
-        animator.Play("Walking");
+        animator.Play(anim);
     }
 
     // Update is called once per frame

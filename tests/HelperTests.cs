@@ -114,13 +114,13 @@ public class HelperTests
             Set(meteor, "objects", objects);
             Animator a = meteor.GetComponent<Animator>();
             a.AddClip("Idle", 1f);
-            AnimatorClip walk = a.AddClip("Walking", 0.5f);
+            AnimatorClip walk = a.AddClip("Run", 0.5f);
             walk.AddEvent(0.1f, "SwitchOn", 1);
             walk.AddEvent(0.2f, "SwitchOn", -1);
             walk.AddEvent(0.3f, "Instatiate", 0);
             walk.AddEvent(0.4f, "AnimationFinished");
             a.AddBehaviour(new AnimationStateExit());
-            meteor.gameObject.AddComponent<AnimPlayer>();
+            meteor.gameObject.AddComponent<AnimPlayer>().anim = "Run";
             pop = Make<Animator>("Pop");
             pop.AddClip("Pop", 0.2f);
             AnimationStateExit destroy = new AnimationStateExit();
@@ -137,6 +137,12 @@ public class HelperTests
         Assert.Equal(3, objects[0].transform.parent.childCount);
         Assert.False(meteor.gameObject.activeSelf);
         Assert.True(pop == null && GameObject.Find("Pop") != null);
+
+        // Each enable plays the AnimPlayer's clip again.
+        finished = false;
+        meteor.gameObject.SetActive(true);
+        Host.Run(0.5f);
+        Assert.True(finished);
         Assert.DoesNotContain("Exception", Game.Log);
     }
 
