@@ -47,7 +47,8 @@ public class WorldTests
         Transform car = vm.transform.Cast<Transform>().First(t => t.name == "car(Clone)");
         Game.Do("click MenuManager.RestartGame", "wait 0.1");
         Assert.True(car == null && Count(vm, "car") == 8);
-        gc.GetCharacterPrefabForId("knight").CanSpawnPumpkins = true;
+        Assert.Equal(0, Count(vm, "pumpkin"));
+        SaveData.CurrentCharacter = "death";
         Game.Do("click MenuManager.RestartGame", "wait 0.1");
         Assert.Equal(0, Count(vm, "car") + Count(vm, "police"));
         Assert.Equal(8, Count(vm, "pumpkin"));
