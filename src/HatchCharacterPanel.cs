@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -11,8 +12,13 @@ public class HatchCharacterPanel : MonoBehaviour
 
     public bool fromDeath;
 
+    // The gift-queue entry that opened this panel.
+    Action entry;
+
     public void MyEnable()
     {
+        entry = MenuManager.Instance.GiftBoxMenuList[0];
+
         // A locked character while any is left, never a locked monthly-event dragon; once all are
         // unlocked, any unlocked one.
         List<PlayerController> locked = new List<PlayerController>();
@@ -31,8 +37,20 @@ public class HatchCharacterPanel : MonoBehaviour
         }
         List<PlayerController> pool = locked.Count > 0 ? locked : unlocked;
 
-        eggScreen.SetCharacter(pool[Random.Range(0, pool.Count)].purchaseReferenceName);
+        eggScreen.SetCharacter(pool[UnityEngine.Random.Range(0, pool.Count)].purchaseReferenceName);
         eggScreen.MyEnable();
+    }
+
+    /// <summary>
+    /// The egg screen's Play takes this panel's entry off the gift queue; the overlay goes with it.
+    /// </summary>
+    void Update()
+    {
+        List<Action> queue = MenuManager.Instance.GiftBoxMenuList;
+        if (queue.Count == 0 || queue[0] != entry)
+        {
+            gameObject.SetActive(false);
+        }
     }
 
     /// <summary>

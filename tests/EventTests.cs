@@ -80,6 +80,12 @@ public class EventTests
         Assert.Equal(5, SaveData.RampageJuices);
         Assert.True(m.hatchCharPanel.gameObject.activeSelf);
         Assert.Equal("True,True,True,False", PlayerPrefs.GetString("MonthlyEventRewardsCollected"));
+
+        // The egg's Play takes the hatch off the gift queue and the overlay with it.
+        Game.Do("click BoughtCharacterUnlockScreen.TouchArea_OnClick", "wait 1", "click BoughtCharacterUnlockScreen.PlayBtn_OnClick", "wait 0.1");
+        Assert.False(m.hatchCharPanel.gameObject.activeSelf);
+        Assert.Empty(m.GiftBoxMenuList);
+        Assert.Equal("StartScreen", Game.CurrentMenu(m));
         Assert.DoesNotContain("Exception", Game.Log);
     }
 
