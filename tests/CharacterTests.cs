@@ -83,6 +83,47 @@ public class CharacterTests
         Assert.DoesNotContain("Exception", Game.Log);
     }
 
+    /// <summary>The slots' move on each frame of a drag along the screen's middle, dx pixels a frame.</summary>
+    static float[] Drag(Transform holder, float fromX, float dx, int frames)
+    {
+        float[] moved = new float[frames];
+        for (int i = 0; i < frames; i++)
+        {
+            float x = holder.localPosition.x;
+            Host.Touch(new Vector2(fromX + i * dx, Screen.height / 2));
+            Host.Step();
+            moved[i] = holder.localPosition.x - x;
+        }
+        return moved;
+    }
+
+    [Fact]
+    public void DragScrollsTheSlotsAtHalfSpeedPastEitherEnd()
+    {
+        Game.Reset();
+        MenuManager m = Title();
+        Transform holder = m.characterSelect.characterHolder.transform;
+        Game.Do("click StartScreen.CharacterBtn_OnClick", "wait 1");
+        float[] moved = Drag(holder, 640f, 40f, 3);
+        Assert.True(moved[1] > 0f);
+        Assert.Equal(moved[1] / 2f, moved[2], 3);
+        Game.Do("wait 1");
+        Assert.True(holder.localPosition.x <= 0f);
+
+        moved = Drag(holder, 640f, -40f, 6);
+        Assert.Equal(moved[1], moved[5], 3);
+        string s = Game.Do("wait 1", "screen");
+        Assert.DoesNotContain("characterNameTxt: Default Monster", s);
+        Assert.Contains("rarityTxt: Common", s);
+        Assert.Contains("buyTxt: $", s);
+
+        SaveData.CurrentCharacter = "dragongold";
+        Game.Do("click backBtn.SimulateClick", "wait 1", "click StartScreen.CharacterBtn_OnClick", "wait 1");
+        moved = Drag(holder, 1200f, -80f, 10);
+        Assert.True(moved[1] < 0f);
+        Assert.Equal(moved[1] / 2f, moved[9], 3);
+    }
+
     [Fact]
     public void BuyingHatchesOnlyWhenPaid()
     {
