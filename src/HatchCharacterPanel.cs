@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -13,7 +12,7 @@ public class HatchCharacterPanel : MonoBehaviour
     public bool fromDeath;
 
     // The gift-queue entry that opened this panel.
-    Action entry;
+    System.Action entry;
 
     public void MyEnable()
     {
@@ -37,7 +36,7 @@ public class HatchCharacterPanel : MonoBehaviour
         }
         List<PlayerController> pool = locked.Count > 0 ? locked : unlocked;
 
-        eggScreen.SetCharacter(pool[UnityEngine.Random.Range(0, pool.Count)].purchaseReferenceName);
+        eggScreen.SetCharacter(pool[Random.Range(0, pool.Count)].purchaseReferenceName);
         eggScreen.MyEnable();
     }
 
@@ -46,7 +45,7 @@ public class HatchCharacterPanel : MonoBehaviour
     /// </summary>
     void Update()
     {
-        List<Action> queue = MenuManager.Instance.GiftBoxMenuList;
+        List<System.Action> queue = MenuManager.Instance.GiftBoxMenuList;
         if (queue.Count == 0 || queue[0] != entry)
         {
             gameObject.SetActive(false);
