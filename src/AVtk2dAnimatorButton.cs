@@ -54,10 +54,12 @@ public class AVtk2dAnimatorButton : MonoBehaviour
 	}
 
 	/// <summary>
-	/// This plays the click sound on every click, whether or not OnClick is hooked up.
+	/// This plays the click sound on every click while presses are enabled, whether or not OnClick
+	/// is hooked up.
 	/// </summary>
 	public void OnClicked()
 	{
+		if (!canPress) return;
 		AudioManager.Instance.PlaySound(AudioManager.Instance.uiClick, true, 1f);
 	}
 	
@@ -81,6 +83,7 @@ public class AVtk2dAnimatorButton : MonoBehaviour
 	/// </summary>
 	public void OnDown()
 	{
+		if (!canPress) return;
 		m_Sprite.Play(m_Sprite.GetClipById(defaultPressClipId));
 		for(int i = 0; i < transform.childCount; i++) {
 			transform.GetChild(i).Translate(new Vector3(35f / 1000f, -20f / 1000f, 0));
@@ -89,6 +92,7 @@ public class AVtk2dAnimatorButton : MonoBehaviour
 	
 	public void OnUp()
 	{
+		if (!canPress) return;
 		m_Sprite.Play(m_Sprite.GetClipById(defaultClipId));
 		for(int i = 0; i < transform.childCount; i++) {
 			transform.GetChild(i).Translate(new Vector3(-35f / 1000f, 20f / 1000f, 0));

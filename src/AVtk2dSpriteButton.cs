@@ -30,6 +30,7 @@ public class AVtk2dSpriteButton : MonoBehaviour
 	
 	public void OnClicked()
 	{
+		if (!canPress) return;
 		
 		AudioManager.Instance.PlaySound(AudioManager.Instance.uiClick, true, 1f);
 
@@ -54,6 +55,7 @@ public class AVtk2dSpriteButton : MonoBehaviour
 	/// </summary>
 	public void OnDown()
 	{
+		if (!canPress) return;
 		normName = m_Sprite.CurrentSprite.name;
 		Sprite.SetSprite(PressedID);
 		// This is the same child offset as OnDown/OnUp in AVtk2dAnimatorButton. Down and up must
@@ -65,6 +67,7 @@ public class AVtk2dSpriteButton : MonoBehaviour
 
 	public void OnUp()
 	{
+		if (!canPress) return;
 		Sprite.SetSprite(normName);
 		for(int i = 0; i < transform.childCount; i++) {
 			transform.GetChild(i).Translate(new Vector3(-35f / 1000f, 20f / 1000f, 0));

@@ -27,7 +27,7 @@ public class AnimationStateExit : StateMachineBehaviour
                 animator.gameObject.SetActive(false);
                 break;
             case Behaviour.DESTROY:
-                GameObject.Destroy(animator);
+                GameObject.Destroy(animator.gameObject);
                 break;
         }
     }

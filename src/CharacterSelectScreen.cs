@@ -132,11 +132,16 @@ public class CharacterSelectScreen : Menu {
 				AddCharacter(ref row, ref column, cs[i], i);
 			}
 		}
+		if (column != 0) {
+			column = 0;
+			row++;
+		}
 		row++;
 		// Each legendary character gets its own row.
 		for (int i = 0; i < cs.Length; i++) {
 			if (cs[i].rarity == PlayerController.Rarity.LEGENDARY) {
 				AddCharacter(ref row, ref column, cs[i], i);
+				column = 0;
 				row++;
 			}
 		}

@@ -17,7 +17,7 @@ public class LoadingScreen : MonoBehaviour {
 
     private void OnEnable()
     {
-        back.raycastTarget = false;
+        back.raycastTarget = true;
         Color c = back.color;
         c.a = 1f;
         back.color = c;

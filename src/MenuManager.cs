@@ -278,6 +278,7 @@ public class MenuManager : MonoBehaviour {
         {
             loadingScreen.gameObject.SetActive(true);
         }
+        currentMenu.MyEnable();
     }
 
     void DisableGame()

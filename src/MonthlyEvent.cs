@@ -835,11 +835,10 @@ public class MonthlyEvent : Menu
         int MaxAttempt = 20;
         for (int i = 0; i < MaxAttempt; i++)
         {
-            // Range(0, 4) returns 0 to 3, so dragonUnlockRefNames needs at least 4 entries.
-            rng = UnityEngine.Random.Range(0, 4);
+            // Range(0, 4) returns 0 to 3, so dragonUnlockRefNames needs at least 4 entries. The
+            // last 4 attempts check each dragon in turn, so a dragon still locked is always found.
+            rng = i < MaxAttempt - 4 ? UnityEngine.Random.Range(0, 4) : i - (MaxAttempt - 4);
 
-            // A random draw rather than a scan. After 20 misses, a dragon still locked is treated
-            // as all unlocked.
             if (!SaveData.CharacterUnlocked(dragonUnlockRefNames[rng]))
             {
                 if (isUnlockedAction != null)
@@ -1037,9 +1036,8 @@ public class MonthlyEvent : Menu
     {
         RunningRoutine(true);
 
-        // Resets the clone's local position. The flight starts from the spawn point read on the
-        // next line.
-        Vector2 startPos = Vector2.zero;
+        // The flight starts from the prize, where SpawnCoin placed the clone.
+        Vector2 startPos = coin.rectTransform.localPosition;
         coin.rectTransform.localPosition = startPos;
         coin.gameObject.SetActive(true);
 
@@ -1088,7 +1086,7 @@ public class MonthlyEvent : Menu
     {
         RunningRoutine(true);
 
-        Vector2 startPos = Vector2.zero;
+        Vector2 startPos = juice.rectTransform.localPosition;
         juice.rectTransform.localPosition = startPos;
         juice.gameObject.SetActive(true);
 

@@ -253,6 +253,7 @@ public class SaveData : MonoBehaviour
         }
         set
         {
+            loadedGameTime = true;
             m_GameTime = value;
         }
     }
@@ -283,7 +284,7 @@ public class SaveData : MonoBehaviour
 
     public static void SaveGameTime()
     {
-        PlayerPrefs.SetFloat("GameTime", m_GameTime);
+        PlayerPrefs.SetFloat("GameTime", GameTime);
     }
 
     /// <summary>

@@ -220,7 +220,7 @@ public class StarterPackScreen : MonoBehaviour
 
     /// <summary>
     /// Calls on Disable
-    /// 1. Enable all objects under thingsToDisable
+    /// 1. Enable all objects under thingsToDisable but the character button groups
     /// 2. Remove the offered characters
     /// </summary>
     private void OnDisable()
@@ -229,9 +229,7 @@ public class StarterPackScreen : MonoBehaviour
         {
             foreach (GameObject g in thingsToDisable)
             {
-                // Because of the ||, this check is true for every name, so all objects are
-                // re-enabled.
-                if (g.transform.name != "character buttons" || g.transform.name != "special character buttons")
+                if (g.transform.name != "character buttons" && g.transform.name != "special character buttons")
                 {
                     g.SetActive(true);
                 }

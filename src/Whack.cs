@@ -92,6 +92,7 @@ public class Whack : MonoBehaviour
             else
             {
                 playing = false;
+                canHit = false;
 
                 if (breach != null)
                 {

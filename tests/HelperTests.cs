@@ -136,7 +136,7 @@ public class HelperTests
         Assert.True(objects.All(o => o.activeSelf) && finished);
         Assert.Equal(3, objects[0].transform.parent.childCount);
         Assert.False(meteor.gameObject.activeSelf);
-        Assert.True(pop == null && GameObject.Find("Pop") != null);
+        Assert.Null(GameObject.Find("Pop"));
 
         // Each enable plays the AnimPlayer's clip again.
         finished = false;
@@ -187,6 +187,18 @@ public class HelperTests
         sprite.UIItem.SimulateClick();
         Assert.Same(sprite, sender);
         Assert.Equal(AudioManager.Instance.uiClick, AudioManager.Instance.GetComponent<AudioSource>().lastPlayed);
+
+        // A disabled button neither animates, shifts its children nor clicks.
+        AudioManager.Instance.GetComponent<AudioSource>().lastPlayed = null;
+        foreach (Component b in new Component[] { anim, sprite })
+            b.GetType().GetMethod("DisablePress", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(b, null);
+        anim.UIItem.SimulateDown();
+        sprite.UIItem.SimulateDown();
+        Assert.Equal("Idle", anim.Sprite.CurrentClip.name);
+        Assert.Equal(0f, label.localPosition.x, 4);
+        Assert.Equal("Up", sprite.Sprite.CurrentSprite.name);
+        sprite.UIItem.SimulateClick();
+        Assert.Null(AudioManager.Instance.GetComponent<AudioSource>().lastPlayed);
 
         foreach (string said in new[] { "yes", "no" })
         {

@@ -170,6 +170,9 @@ public class MenuTests
     public void GameOverSavesTimeAndItsButtonGoesToTheTitle()
     {
         MenuManager m = Title();
+        PlayerPrefs.SetFloat("GameTime", 100f);
+        Game.Do("click MenuManager.ShowGameOverMenu", "click GameOver.PlayBtn_OnClick", "wait 0.1");
+        Assert.Equal(100f, PlayerPrefs.GetFloat("GameTime"));
         Play();
         Game.Do("wait 2");
         string menuAtListener = null;
@@ -180,7 +183,7 @@ public class MenuTests
         Assert.Equal("GameOver", Game.CurrentMenu(m));
         Assert.True(m.gameOver.gameObject.activeSelf);
         Assert.False(m.hud.gameObject.activeSelf);
-        Assert.True(PlayerPrefs.GetFloat("GameTime") > 1.9f);
+        Assert.True(PlayerPrefs.GetFloat("GameTime") > 101.9f);
 
         Game.Do("key Escape");
         Assert.Equal("GameOver", Game.CurrentMenu(m));
@@ -228,9 +231,12 @@ public class MenuTests
         AVConsentForm.isInEEAOrUnknown = false;
         Assert.Contains("Consent form shown", log);
 
-        Game.Do("click SettingsScreen.BackBtn_OnClick");
+        Assert.Contains("Analytics page: Start Screen", Game.Do("click SettingsScreen.BackBtn_OnClick"));
         Assert.Equal("StartScreen", Game.CurrentMenu(m));
         Assert.True(m.loadingScreen.gameObject.activeSelf);
+        Assert.True(m.loadingScreen.back.raycastTarget);
+        Game.Do("wait 1");
+        Assert.False(m.loadingScreen.back.raycastTarget);
 
         Host.Reset();
         AudioListener.volume = 1f;
