@@ -63,7 +63,7 @@ public class AlarmClock : MonoBehaviour {
                 {
                     // Lerp clamps t to 1, so overshooting on the last frame still lands exactly on
                     // 1.2x. With swingSpeed 10, the rate is 2 per second, so this takes 0.5 s.
-                    t += Time.deltaTime * ((float)this.swingSpeed / 5f);
+                    t += Time.deltaTime * (this.swingSpeed / 5f);
                     this.gameObject.GetComponent<Image>().transform.localScale = Vector3.Lerp(Vector3.one, Vector3.one * 1.2f, t);
                     yield return null;
                 }
@@ -77,7 +77,7 @@ public class AlarmClock : MonoBehaviour {
                     // full sweep is four steps, done twice, so about 0.8 s.
                     while (t < timeAllowed)
                     {
-                        t += Time.deltaTime * (float)this.swingSpeed;
+                        t += Time.deltaTime * this.swingSpeed;
                         lerpVal = Mathf.Lerp(this.maxSwingAngle, 0f, t);
                         // The Z angle is lerpVal minus maxSwingAngle. With a 4-degree swing, the
                         // four steps go 0 to -4, -4 to 0, 0 to +4, then +4 to 0.
@@ -88,7 +88,7 @@ public class AlarmClock : MonoBehaviour {
                     t = 0f;
                     while (t < timeAllowed)
                     {
-                        t += Time.deltaTime * (float)this.swingSpeed;
+                        t += Time.deltaTime * this.swingSpeed;
                         lerpVal = Mathf.Lerp(0f, this.maxSwingAngle, t);
                         this.gameObject.GetComponent<Image>().transform.localRotation = Quaternion.Euler(0f, 0f, -maxSwingAngle + lerpVal);
                         yield return null;
@@ -98,7 +98,7 @@ public class AlarmClock : MonoBehaviour {
                     t = 0f;
                     while (t < timeAllowed)
                     {
-                        t += Time.deltaTime * (float)this.swingSpeed;
+                        t += Time.deltaTime * this.swingSpeed;
                         lerpVal = Mathf.Lerp(this.maxSwingAngle, this.maxSwingAngle * 2f, t);
                         this.gameObject.GetComponent<Image>().transform.localRotation = Quaternion.Euler(0f, 0f, -maxSwingAngle + lerpVal);
                         yield return null;
@@ -107,7 +107,7 @@ public class AlarmClock : MonoBehaviour {
                     t = 0f;
                     while (t < timeAllowed)
                     {
-                        t += Time.deltaTime * (float)this.swingSpeed;
+                        t += Time.deltaTime * this.swingSpeed;
                         lerpVal = Mathf.Lerp((this.maxSwingAngle * 2f), this.maxSwingAngle, t);
                         this.gameObject.GetComponent<Image>().transform.localRotation = Quaternion.Euler(0f, 0f, -maxSwingAngle + lerpVal);
                         yield return null;
@@ -123,7 +123,7 @@ public class AlarmClock : MonoBehaviour {
                 // settings is about 1.8 s.
                 while (t < timeAllowed)
                 {
-                    t += Time.deltaTime * ((float)this.swingSpeed / 5f);
+                    t += Time.deltaTime * (this.swingSpeed / 5f);
                     this.gameObject.GetComponent<Image>().transform.localScale = Vector3.Lerp(Vector3.one * 1.2f, Vector3.one, t);
                     yield return null;
                 }

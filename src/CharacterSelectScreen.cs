@@ -211,7 +211,7 @@ public class CharacterSelectScreen : Menu {
 		cs.rarity = pc.rarity;
 		cs.rarityStr = pc.GetRarity();
 
-		PlayerController newObj = (PlayerController) GameObject.Instantiate(pc);
+		PlayerController newObj = GameObject.Instantiate(pc);
 		cs.characterMaterial = newObj.material;
 		GameObject character = newObj.gameObject;
 

@@ -85,7 +85,7 @@ public class OnOffAnimEvent : MonoBehaviour
     {
         // The copy keeps the original's active state until this line, so a template that is
         // inactive still produces a visible clone.
-        GameObject g = (GameObject)Instantiate(objects[obj], objects[obj].transform.parent);
+        GameObject g = Instantiate(objects[obj], objects[obj].transform.parent);
         g.SetActive(true);
     }
 

@@ -183,7 +183,7 @@ public class StarterPackScreen : MonoBehaviour
         List<GameObject> spawned = new List<GameObject>();
         for (int i = 0; i < monsters.Length; i++)
         {
-            spawned.Add((GameObject)Instantiate(monsters[i]));
+            spawned.Add(Instantiate(monsters[i]));
         }
 
         foreach (GameObject g in spawned)
