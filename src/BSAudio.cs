@@ -88,14 +88,12 @@ public class BSAudio : MonoBehaviour
     {
         float t = 0;
         float sirenLength = Manager.siren.length;
-        float volume = 0.0f;
         while(t < gamelength)
         {
             t += Time.deltaTime;
             // E.g. gameLength 15: after 3s the volume is 0.2, and it reaches 1 as the countdown
             // ends.
-            volume = t / gamelength;
-            Manager.source.volume = volume;
+            Manager.source.volume = t / gamelength;
             yield return null;
         }
     }

@@ -19,7 +19,6 @@ public class BSDestructOMeter : MonoBehaviour
     private void IncreaseFill(int damageSteps)
     {
         // Uses the running total, not the step: 35 fills 0.35, and 100 fills the bar.
-        float current = ((float)smack.destructionAmount) / 100;
-        fill.fillAmount = current;
+        fill.fillAmount = ((float)smack.destructionAmount) / 100;
     }
 }

@@ -160,8 +160,6 @@ public class BoughtCharacterUnlockScreen : Menu
 			// it.
 			SetLayerRecursively(monster.gameObject, 19);
 			
-			string charName = pc.unlockReferenceName;
-
 			Hashtable args = new Hashtable();
 			args.Add("time", 0.5f);
 			args.Add("isLocal", true);
@@ -173,7 +171,7 @@ public class BoughtCharacterUnlockScreen : Menu
 			
 			// The unlock is saved by unlockReferenceName, but CurrentCharacter is set to the id
 			// passed in.
-			SaveData.UnlockCharacter(charName); 
+			SaveData.UnlockCharacter(pc.unlockReferenceName); 
 			tapToHatchText.text = pc.characterName;
 			SaveData.CurrentCharacter = unlockedId;
 

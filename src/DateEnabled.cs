@@ -61,8 +61,7 @@ public class DateEnabled : MonoBehaviour {
             {
                 endB = startB.AddDays(duration);
             }
-            TimeSpan timeSpan = endA - now;
-            return (int)timeSpan.TotalDays;
+            return (int)(endA - now).TotalDays;
         }
         return 0;
     }

@@ -672,8 +672,7 @@ public class SaveData : MonoBehaviour
 
             // bool.Parse accepts the lowercase default and the capitalised ToString output; other
             // text throws.
-            bool[] array = Array.ConvertAll(MERRTCString.Split(','), bool.Parse);
-            return array;
+            return Array.ConvertAll(MERRTCString.Split(','), bool.Parse);
         }
         set
         {
@@ -709,8 +708,7 @@ public class SaveData : MonoBehaviour
                 gotMERC = true;
             }
 
-            bool[] array = Array.ConvertAll(MERCString.Split(','), bool.Parse);
-            return array;
+            return Array.ConvertAll(MERCString.Split(','), bool.Parse);
         }
         set
         {
