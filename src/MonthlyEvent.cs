@@ -235,11 +235,11 @@ public class MonthlyEvent : Menu
         startDate = SaveData.MonthlyEventStartDate;
         // 720 hours is 30 days, measured from the saved start, so time spent with the app closed
         // still counts.
-        endDate = startDate.AddHours(720);
+        endDate = startDate.AddHours(SaveData.MonthlyEventLength);
 
         bufferStartDate = SaveData.MonthlyEventBufferStartDate;
         // The buffer always lasts 72 hours from its saved start.
-        bufferEndDate = bufferStartDate.AddHours(72);
+        bufferEndDate = bufferStartDate.AddHours(SaveData.MonthlyEventBufferLength);
 
         if (SaveData.AllDragonsUnlocked)
             SaveData.DragonUnlockTokens = 0;
@@ -373,7 +373,7 @@ public class MonthlyEvent : Menu
                     // the app was closed counts against the 72 hours.
                     SaveData.MonthlyEventBufferStartDate = endDate;
                     bufferStartDate = SaveData.MonthlyEventBufferStartDate;
-                    bufferEndDate = bufferStartDate.AddHours(72);
+                    bufferEndDate = bufferStartDate.AddHours(SaveData.MonthlyEventBufferLength);
 
                     SaveData.MonthlyEventInBuffer = true;
                 }
@@ -568,7 +568,7 @@ public class MonthlyEvent : Menu
         SaveData.MonthlyEventStartDate = DateTime.Now;
         startDate = SaveData.MonthlyEventStartDate;
         // A Countdown coroutine started earlier keeps running beside the new one.
-        endDate = startDate.AddHours(720);
+        endDate = startDate.AddHours(SaveData.MonthlyEventLength);
 
         // Make the event active.
         SaveData.MonthlyEventActive = true;
@@ -713,7 +713,7 @@ public class MonthlyEvent : Menu
             // The buffer is dated from now, not from the planned event end.
             SaveData.MonthlyEventBufferStartDate = DateTime.Now;
             bufferStartDate = SaveData.MonthlyEventBufferStartDate;
-            bufferEndDate = bufferStartDate.AddHours(72);
+            bufferEndDate = bufferStartDate.AddHours(SaveData.MonthlyEventBufferLength);
 
             SaveData.MonthlyEventInBuffer = true;
 
