@@ -44,7 +44,7 @@ public class AudioManager : MonoBehaviour {
 
     AudioSource audioSource;
 
-    List<AudioSource> mutedClips = new List<AudioSource>();
+    List<AudioSource> mutedSources = new List<AudioSource>();
 
     public void MuteAllGameSounds()
     {
@@ -60,7 +60,7 @@ public class AudioManager : MonoBehaviour {
                 // was already off. A second mute call adds no duplicates.
                 if (allSounds[i].enabled)
                 {
-                    mutedClips.Add(allSounds[i]);
+                    mutedSources.Add(allSounds[i]);
                 }
                 allSounds[i].enabled = false;
             }
@@ -77,12 +77,12 @@ public class AudioManager : MonoBehaviour {
 
     public void UnMuteAllGameSounds()
     {
-        for (int i = 0; i < mutedClips.Count; i++)
+        for (int i = 0; i < mutedSources.Count; i++)
         {
-            mutedClips[i].enabled = true;
+            mutedSources[i].enabled = true;
 
         }
-        mutedClips.Clear();
+        mutedSources.Clear();
         muted = false;
     }
 

@@ -11,7 +11,7 @@ public class BSAudio : MonoBehaviour
     public static BSAudio Manager;
 
     AudioSource source;
-    AudioSource source2;
+    AudioSource alarmSource;
 
     [SerializeField]
     AudioClip smallExplosion = default;
@@ -38,8 +38,8 @@ public class BSAudio : MonoBehaviour
         source = GetComponent<AudioSource>();
         // A second, looping source carries the alarm bells, because the main source's clip is
         // taken by the siren.
-        source2 = gameObject.AddComponent<AudioSource>();
-        source2.loop = true;
+        alarmSource = gameObject.AddComponent<AudioSource>();
+        alarmSource.loop = true;
     }
 
     void Start()
@@ -105,8 +105,8 @@ public class BSAudio : MonoBehaviour
 
     public static void PlayAlarmBells()
     {
-        Manager.source2.clip = Manager.alarmBells;
-        Manager.source2.Play();
+        Manager.alarmSource.clip = Manager.alarmBells;
+        Manager.alarmSource.Play();
     }
 
     /// <summary>

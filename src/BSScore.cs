@@ -22,7 +22,7 @@ public class BSScore : MonoBehaviour
             smack.Death += Death;
         }
     }
-    public void ScorePoint(int s)
+    public void ScorePoint(int damage)
     {
         currentScore += scorePerGate;
         scoreText.text = "Score: " + currentScore;

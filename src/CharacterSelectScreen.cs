@@ -96,10 +96,10 @@ public class CharacterSelectScreen : Menu {
 		// 0-1, and the rares start at row 3 (x = 9).
 		int row = 0;
 		int column = 0;
-		PlayerController[] cs = gameRoot.GetCharacterPrefabs();
-		for (int i = 0; i < cs.Length; i++) {
-			if (cs[i].rarity == PlayerController.Rarity.COMMON) {
-				AddCharacter(ref row, ref column, cs[i], i);
+		PlayerController[] prefabs = gameRoot.GetCharacterPrefabs();
+		for (int i = 0; i < prefabs.Length; i++) {
+			if (prefabs[i].rarity == PlayerController.Rarity.COMMON) {
+				AddCharacter(ref row, ref column, prefabs[i], i);
 			}
 		}
 		if (column != 0) {
@@ -107,9 +107,9 @@ public class CharacterSelectScreen : Menu {
 			row++;
 		}
 		row++;
-		for (int i = 0; i < cs.Length; i++) {
-			if (cs[i].rarity == PlayerController.Rarity.RARE) {
-				AddCharacter(ref row, ref column, cs[i], i);
+		for (int i = 0; i < prefabs.Length; i++) {
+			if (prefabs[i].rarity == PlayerController.Rarity.RARE) {
+				AddCharacter(ref row, ref column, prefabs[i], i);
 			}
 		}
 		if (column != 0) {
@@ -117,9 +117,9 @@ public class CharacterSelectScreen : Menu {
 			row++;
 		}
 		row++;
-		for (int i = 0; i < cs.Length; i++) {
-			if (cs[i].rarity == PlayerController.Rarity.EXOTIC) {
-				AddCharacter(ref row, ref column, cs[i], i);
+		for (int i = 0; i < prefabs.Length; i++) {
+			if (prefabs[i].rarity == PlayerController.Rarity.EXOTIC) {
+				AddCharacter(ref row, ref column, prefabs[i], i);
 			}
 		}
 		if (column != 0) {
@@ -127,9 +127,9 @@ public class CharacterSelectScreen : Menu {
 			row++;
 		}
 		row++;
-		for (int i = 0; i < cs.Length; i++) {
-			if (cs[i].rarity == PlayerController.Rarity.EPIC) {
-				AddCharacter(ref row, ref column, cs[i], i);
+		for (int i = 0; i < prefabs.Length; i++) {
+			if (prefabs[i].rarity == PlayerController.Rarity.EPIC) {
+				AddCharacter(ref row, ref column, prefabs[i], i);
 			}
 		}
 		if (column != 0) {
@@ -138,9 +138,9 @@ public class CharacterSelectScreen : Menu {
 		}
 		row++;
 		// Each legendary character gets its own row.
-		for (int i = 0; i < cs.Length; i++) {
-			if (cs[i].rarity == PlayerController.Rarity.LEGENDARY) {
-				AddCharacter(ref row, ref column, cs[i], i);
+		for (int i = 0; i < prefabs.Length; i++) {
+			if (prefabs[i].rarity == PlayerController.Rarity.LEGENDARY) {
+				AddCharacter(ref row, ref column, prefabs[i], i);
 				column = 0;
 				row++;
 			}

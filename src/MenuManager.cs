@@ -213,11 +213,11 @@ public class MenuManager : MonoBehaviour {
             if (SaveData.MonthlyEventActive)
             {
 
-                DateTime expireTime = SaveData.MonthlyEventStartDate;
+                DateTime eventStartDate = SaveData.MonthlyEventStartDate;
                 // 716 hours is 29 days and 20 hours after the event starts; 792 hours is 33 days.
-                DateTime endEventTime = expireTime.AddHours(716);
+                DateTime endEventTime = eventStartDate.AddHours(716);
                 PluginInterface.NativeInstance.SetNotification(3, endEventTime, "Smashy City", "Monthly Event ending soon!");
-                DateTime startEventTime = expireTime.AddHours(792);
+                DateTime startEventTime = eventStartDate.AddHours(792);
                 PluginInterface.NativeInstance.SetNotification(4, startEventTime, "Smashy City", "Monthly Event ready to start!");
 
 
@@ -645,12 +645,12 @@ public class MenuManager : MonoBehaviour {
     /// <summary>
     /// A zero or negative duration ends at the next frame. The finish action is optional.
     /// </summary>
-    IEnumerator IShowFakeLoader(float m_duration, Action m_FinishAction)
+    IEnumerator IShowFakeLoader(float duration, Action finishAction)
     {
         FakeLoader.SetActive(true);
-        yield return new WaitForSeconds(m_duration);
+        yield return new WaitForSeconds(duration);
         FakeLoader.SetActive(false);
-        if (m_FinishAction != null) m_FinishAction();
+        if (finishAction != null) finishAction();
     }
 
     public bool FakeLoaderActive()

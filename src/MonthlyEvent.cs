@@ -607,7 +607,7 @@ public class MonthlyEvent : Menu
 
                     case RewardTypes.MonsterEgg:
                         // Opens one hatch screen per egg.
-                        for (int rand = 0; rand < rwd.rewardAmounts; rand++)
+                        for (int i = 0; i < rwd.rewardAmounts; i++)
                         {
                             // Monster egg prize. Opens the animation for 'hatching'.
                             MenuManager.Instance.ShowHatchCharacterScreen(false);
@@ -631,7 +631,7 @@ public class MonthlyEvent : Menu
                             SaveData.Coins += 2000;
                             SaveData.RampageJuices += 15;
 
-                            for (int rand = 0; rand < 10; rand++)
+                            for (int i = 0; i < 10; i++)
                             {
                                 // Monster egg prize. Opens the animation for 'hatching'.
                                 MenuManager.Instance.ShowHatchCharacterScreen(false);
@@ -746,7 +746,7 @@ public class MonthlyEvent : Menu
                     break;
 
                 case RewardTypes.MonsterEgg:
-                    for (int rand = 0; rand < rwd.rewardAmounts; rand++)
+                    for (int i = 0; i < rwd.rewardAmounts; i++)
                     {
                         // Monster egg prize. Opens the animation for 'hatching'.
                         MenuManager.Instance.ShowHatchCharacterScreen(false);
@@ -771,7 +771,7 @@ public class MonthlyEvent : Menu
                         SaveData.Coins += 2000;
                         SaveData.RampageJuices += 15;
 
-                        for (int rand = 0; rand < 10; rand++)
+                        for (int i = 0; i < 10; i++)
                         {
                             // Monster egg prize. Opens the animation for 'hatching'.
                             MenuManager.Instance.ShowHatchCharacterScreen(false);

@@ -12,10 +12,10 @@ public class PoliceLights : MonoBehaviour
 
     void Start()
     {
-        foreach(GameObject lights in Lights)
+        foreach(GameObject light in Lights)
         {
             // Every light starts hidden at zero scale, so none shows before its turn.
-            lights.transform.localScale = Vector3.zero;
+            light.transform.localScale = Vector3.zero;
         }
         StartCoroutine(Flashing());
     }

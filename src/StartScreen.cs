@@ -45,11 +45,11 @@ public class StartScreen : Menu
             bool showbtn = false;
 
             int lockedCharCount = 0;
-            PlayerController[] p = gameController.GetCharacterPrefabs(); //Check if unlocked
+            PlayerController[] prefabs = gameController.GetCharacterPrefabs(); //Check if unlocked
             // Index 0 is skipped, so the first prefab is never counted as locked.
-            for (int i = 1; i < p.Length; i++)
+            for (int i = 1; i < prefabs.Length; i++)
             {
-                if (!SaveData.CharacterUnlocked(p[i].unlockReferenceName))
+                if (!SaveData.CharacterUnlocked(prefabs[i].unlockReferenceName))
                 {
                     lockedCharCount++;
                 }

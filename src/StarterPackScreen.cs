@@ -158,15 +158,15 @@ public class StarterPackScreen : MonoBehaviour
         // Update the prices
         newPriceText.text = IAPDetails.Price;
         string price = IAPDetails.Price;
-        float f = 0.0f;
+        float priceValue = 0.0f;
         // The first character of the price string is taken as the currency symbol, and the rest is
         // parsed as a number. The struck-through old price is ten times the real one: "$4.99"
         // shows "$49.90". A multi-character or trailing symbol fails to parse, and the old price
         // is left unchanged.
-        if (float.TryParse(price.Remove(0, 1), out f))
+        if (float.TryParse(price.Remove(0, 1), out priceValue))
         {
-            f *= 10.0f;
-            oldPriceText.text = price.Remove(1) + f.ToString("#,##0.00");
+            priceValue *= 10.0f;
+            oldPriceText.text = price.Remove(1) + priceValue.ToString("#,##0.00");
         }
 
         // Countdown - How long the offer is avaliable

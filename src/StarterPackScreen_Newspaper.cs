@@ -37,13 +37,13 @@ public class StarterPackScreen_Newspaper : MonoBehaviour
         newPriceText.text = sps.IAPDetails.Price;
 
         string price = sps.IAPDetails.Price;
-        float f = 0.0f;
+        float priceValue = 0.0f;
         // Same price rule as StarterPackScreen: the first character is the symbol, and the old
         // price is shown at ten times the real value.
-        if (float.TryParse(price.Remove(0, 1), out f))
+        if (float.TryParse(price.Remove(0, 1), out priceValue))
         {
-            f *= 10.0f;
-            oldPriceText.text = price.Remove(1) + f.ToString("#,##0.00");
+            priceValue *= 10.0f;
+            oldPriceText.text = price.Remove(1) + priceValue.ToString("#,##0.00");
         }
 
         // Countdown - How long the offer is avaliable

@@ -60,37 +60,37 @@ public class TryCharacterPanel : MonoBehaviour
         List<string> ids = new List<string>();
         List<string> preferredIds = new List<string>();
 
-        PlayerController[] pf = gameRoot.GetCharacterPrefabs(); //Check if unlocked
+        PlayerController[] prefabs = gameRoot.GetCharacterPrefabs(); //Check if unlocked
 
         //Normal Characters
-        for (int i = 1; i < pf.Length; i++)
+        for (int i = 1; i < prefabs.Length; i++)
         {
             // Dragons tied to the monthly event are excluded while they are still locked.
-            if (!SaveData.CharacterUnlocked(pf[i].unlockReferenceName) && CanShowDragon(pf[i]))
+            if (!SaveData.CharacterUnlocked(prefabs[i].unlockReferenceName) && CanShowDragon(prefabs[i]))
             {
-                chars.Add(pf[i]);
-                ids.Add(pf[i].unlockReferenceName);
+                chars.Add(prefabs[i]);
+                ids.Add(prefabs[i].unlockReferenceName);
             }
         }
 
         //Special Character Check - Day 2 Offer
         if (SaveData.BestPumpkinScore == 0)
         {
-            for (int i = 0; i < pf.Length; i++)
+            for (int i = 0; i < prefabs.Length; i++)
             {
-                if (!SaveData.CharacterUnlocked(pf[i].unlockReferenceName) && pf[i].CanSpawnPumpkins)
+                if (!SaveData.CharacterUnlocked(prefabs[i].unlockReferenceName) && prefabs[i].CanSpawnPumpkins)
                 {
-                    preferredIds.Add(pf[i].unlockReferenceName);
+                    preferredIds.Add(prefabs[i].unlockReferenceName);
                 }
             }
         }
         else if (SaveData.BestMedievalScore == 0)
         {
-            for (int i = 0; i < pf.Length; i++)
+            for (int i = 0; i < prefabs.Length; i++)
             {
-                if (!SaveData.CharacterUnlocked(pf[i].unlockReferenceName) && pf[i].environment == PlayerController.Environment.FANTASY)
+                if (!SaveData.CharacterUnlocked(prefabs[i].unlockReferenceName) && prefabs[i].environment == PlayerController.Environment.FANTASY)
                 {
-                    preferredIds.Add(pf[i].unlockReferenceName);
+                    preferredIds.Add(prefabs[i].unlockReferenceName);
                 }
             }
         }
@@ -136,26 +136,26 @@ public class TryCharacterPanel : MonoBehaviour
                 try3.SetActive(false);
             }
 
-            PlayerController r = Instantiate<PlayerController>(chars[charIndex]);
+            PlayerController character = Instantiate<PlayerController>(chars[charIndex]);
             chars.RemoveAt(charIndex);
-            currentSlots[i] = r;
+            currentSlots[i] = character;
             // ids is kept parallel to chars; both must be removed at the same index, or later
             // picks point at the wrong character.
             characterIds[i] = ids[charIndex];
             ids.RemoveAt(charIndex);
 
-            if (r.rampageColorChange)
+            if (character.rampageColorChange)
             {
-                r.material.shader = Shader.Find("TorriRo/Mobile/DiffuseTint");
+                character.material.shader = Shader.Find("TorriRo/Mobile/DiffuseTint");
             }
 
-            r.transform.parent = viewCamera[i].transform;
-            r.transform.localPosition = new Vector3(0.0f, -1.25f, 4.5f);
+            character.transform.parent = viewCamera[i].transform;
+            character.transform.localPosition = new Vector3(0.0f, -1.25f, 4.5f);
             // The scale is set at the end of the frame, after the instance has had a frame under
             // the camera.
-            StartCoroutine(SetScaleNextFrame(r.transform));
-            r.transform.Rotate(5, 160, 0);
-            SetLayerRecursively(r.gameObject, 19);
+            StartCoroutine(SetScaleNextFrame(character.transform));
+            character.transform.Rotate(5, 160, 0);
+            SetLayerRecursively(character.gameObject, 19);
         }
 
     }
